@@ -79,7 +79,7 @@ public class GivingTowerViewerController : MonoBehaviour
         updateEasterEggs();
         
 
-		StartCoroutine (FadeIn (fader, 2.0f, Color.white, Color.clear, 0));
+		StartCoroutine (FadeIn (fader, 2.0f, Color.white, Color.clear, currentIndex));
         
         
 	}

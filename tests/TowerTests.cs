@@ -114,6 +114,15 @@ public class ElevatorTests {
 		Assert.Equal(100, Play.Find("Viewer").transform.position.y);
 	}
 
+	[Fact]
+	public void TheViewerStartsOnTheFloorLastStoodOn() {
+		Play.Open("GivingTowerScene", new Preferences { towerHeight = 3000, lastPosition = 250 });
+
+		Assert.Equal(250, Play.Find("Viewer").transform.position.y);
+		Assert.NotEqual(Color.white, Play.Find("Floor 3").GetComponent<Text>().color);
+		Assert.Equal(Color.white, Play.Find("Floor 1").GetComponent<Text>().color);
+	}
+
 	static float[] Volumes() {
 		return new[] { "City Low Sound", "City Medium Sound", "Wind High Sound" }.Select(name => Play.Find(name).GetComponent<AudioSource>().volume).ToArray();
 	}
