@@ -141,26 +141,15 @@ namespace UnityEngine {
 			foreach (Component component in map.Values.OfType<Component>().Where(c => !(c is Transform))) {
 				for (Type type = component.GetType(); type != typeof(Component); type = type.BaseType) {
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-						object value = field.GetValue(component);
-						Object[] array = value as Object[];
-						if (array != null) {
-							array = (Object[])array.Clone();
-							for (int i = 0; i < array.Length; i++) {
-								array[i] = Inside(array[i], map);
-							}
-							field.SetValue(component, array);
-						} else if (value is Object) {
-							field.SetValue(component, Inside((Object)value, map));
+						Object value = field.GetValue(component) as Object;
+						Object copied;
+						if (value != null && map.TryGetValue(value, out copied)) {
+							field.SetValue(component, copied);
 						}
 					}
 				}
 			}
 			return copy;
-		}
-
-		static Object Inside(Object value, Dictionary<Object, Object> map) {
-			Object copy;
-			return value != null && map.TryGetValue(value, out copy) ? copy : value;
 		}
 
 		static GameObject Copy(GameObject original, Dictionary<Object, Object> map) {
