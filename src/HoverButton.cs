@@ -45,7 +45,7 @@ public class HoverButton : MonoBehaviour {
 
 			if (elapsed > duration){
 				triggered = true;
-				button.OnPointerUp(new PointerEventData(eventSystem));
+				button.OnPointerClick(new PointerEventData(eventSystem));
 				
 				button.GetComponentInChildren<Text>().color = startColor;
 			}

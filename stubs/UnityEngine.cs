@@ -499,7 +499,7 @@ namespace UnityEngine.UI {
 		public UnityEvent onClick = new UnityEvent();
 
 		/// <summary>Runs onClick when the button is interactable.</summary>
-		public void OnPointerUp(PointerEventData eventData) {
+		public void OnPointerClick(PointerEventData eventData) {
 			if (interactable) {
 				onClick.Invoke();
 			}
