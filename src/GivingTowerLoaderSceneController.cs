@@ -146,8 +146,6 @@ public class GivingTowerLoaderSceneController : MonoBehaviour {
 		Color startColor = Color.clear;
 		Color endColor = Color.white;
 
-		int targetIndex = 0;
-
 		float start = Time.time; 
 		float elapsed = 0.0f; 
 

@@ -13,7 +13,7 @@ public class GrowingBrick : MonoBehaviour {
 	public void setPercent(float amount) {
 		// Only one brick is shown, at index brick-1. For example, 10 bricks at 0.34 round to 3, so
 		// only bricks[2] shows. At 0, all are hidden.
-		int brick = Mathf.RoundToInt (amount * (float)bricks.Length);
+		int brick = Mathf.RoundToInt (amount * bricks.Length);
 		this.gameObject.SetActive (true);
 		if (brick != currentBrick) {
 			this.currentBrick = brick;
