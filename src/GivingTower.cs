@@ -107,17 +107,17 @@ public class GivingTower : MonoBehaviour {
 			else
 			{
 
-				float f2 =0;
+				float spinFraction =0;
 				if (l.transform.position.y > towerViewer.transform.position.y + bar)
 				{
-					f2 = (l.transform.position.y - (towerViewer.transform.position.y + bar)) / 100;
+					spinFraction = (l.transform.position.y - (towerViewer.transform.position.y + bar)) / 100;
 
 				}
 				else
 				{
-					f2 = (l.transform.position.y - (towerViewer.transform.position.y -bar)) / -100;
+					spinFraction = (l.transform.position.y - (towerViewer.transform.position.y -bar)) / -100;
 				}
-				targRotY = Mathf.Lerp(rotationY, rotationY + (spin*j) + Mathf.Sin(timepast + (j/10f)) * 72,f2);
+				targRotY = Mathf.Lerp(rotationY, rotationY + (spin*j) + Mathf.Sin(timepast + (j/10f)) * 72,spinFraction);
 
 			}
 

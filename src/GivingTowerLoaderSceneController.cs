@@ -31,13 +31,13 @@ public class GivingTowerLoaderSceneController : MonoBehaviour {
 
 		if (Cardboard.SDK.VRModeEnabled)
 		{
-			Vector2 s2 = logoCanvas.transform.localScale;
-			s2.y = s2.x = .85f;
-			logoCanvas.transform.localScale = s2; 
-			textCanvas.transform.localScale = s2; 
-			s2 = imageCanvas.transform.localScale;
-			s2.y = s2.x = 3;
-			imageCanvas.transform.localScale = s2;
+			Vector2 scale = logoCanvas.transform.localScale;
+			scale.y = scale.x = .85f;
+			logoCanvas.transform.localScale = scale; 
+			textCanvas.transform.localScale = scale; 
+			scale = imageCanvas.transform.localScale;
+			scale.y = scale.x = 3;
+			imageCanvas.transform.localScale = scale;
 			Vector3 v = imageCanvas.transform.position;
 			v.y = 436;
 			imageCanvas.transform.position = v;

@@ -378,7 +378,7 @@ public class GivingTowerViewerController : MonoBehaviour
 		setVolumeFor (gameObject.transform.position.y);
 		float sCL = soundCityLow.volume;
 		float sCM = soundCityMedium.volume;
-		float sCH = soundWindHigh.volume;
+		float sWH = soundWindHigh.volume;
 
 
 		while (elapsed < duration) {
@@ -390,7 +390,7 @@ public class GivingTowerViewerController : MonoBehaviour
 
 			soundCityLow.volume = Mathf.Lerp (0, sCL, normalisedTime);
 			soundCityMedium.volume = Mathf.Lerp (0, sCM, normalisedTime);
-			soundWindHigh.volume = Mathf.Lerp (0, sCH, normalisedTime);
+			soundWindHigh.volume = Mathf.Lerp (0, sWH, normalisedTime);
 
 			yield return null;
 		}
@@ -491,8 +491,8 @@ public class GivingTowerViewerController : MonoBehaviour
 		if (oldButtonCount != buttonCount) {
 			oldButtonCount = buttonCount;
 
-            RectTransform water;
-            water = elevatorPanel.GetComponent<RectTransform>();
+            RectTransform panelRect;
+            panelRect = elevatorPanel.GetComponent<RectTransform>();
 
 			switch (buttonCount) {
 			case 0:
@@ -502,7 +502,7 @@ public class GivingTowerViewerController : MonoBehaviour
 				button3.SetActive (false);
 				button4.SetActive (false);
 				button5.SetActive (false);
-                elevatorPanel.GetComponent<RectTransform>().offsetMax = new Vector2(water.offsetMax.x, -287);
+                elevatorPanel.GetComponent<RectTransform>().offsetMax = new Vector2(panelRect.offsetMax.x, -287);
 				break;
 			case 2:
 				button1.SetActive (true);
@@ -510,7 +510,7 @@ public class GivingTowerViewerController : MonoBehaviour
 				button3.SetActive (false);
 				button4.SetActive (false);
 				button5.SetActive (false);
-                elevatorPanel.GetComponent<RectTransform>().offsetMax = new Vector2(water.offsetMax.x, -220);
+                elevatorPanel.GetComponent<RectTransform>().offsetMax = new Vector2(panelRect.offsetMax.x, -220);
 				break;
 			case 3:
 				button1.SetActive (true);
@@ -518,7 +518,7 @@ public class GivingTowerViewerController : MonoBehaviour
 				button3.SetActive (true);
 				button4.SetActive (false);
 				button5.SetActive (false);
-                elevatorPanel.GetComponent<RectTransform>().offsetMax = new Vector2(water.offsetMax.x, -150);
+                elevatorPanel.GetComponent<RectTransform>().offsetMax = new Vector2(panelRect.offsetMax.x, -150);
 				break;
 			case 4:
 				button1.SetActive (true);
@@ -526,7 +526,7 @@ public class GivingTowerViewerController : MonoBehaviour
 				button3.SetActive (true);
 				button4.SetActive (true);
 				button5.SetActive (false);
-                elevatorPanel.GetComponent<RectTransform>().offsetMax = new Vector2(water.offsetMax.x, -79);
+                elevatorPanel.GetComponent<RectTransform>().offsetMax = new Vector2(panelRect.offsetMax.x, -79);
 				break;
 			case 5:
 				button1.SetActive (true);
@@ -534,7 +534,7 @@ public class GivingTowerViewerController : MonoBehaviour
 				button3.SetActive (true);
 				button4.SetActive (true);
 				button5.SetActive (true);
-                elevatorPanel.GetComponent<RectTransform>().offsetMax = new Vector2(water.offsetMax.x, 0);
+                elevatorPanel.GetComponent<RectTransform>().offsetMax = new Vector2(panelRect.offsetMax.x, 0);
 				break;
 			}
 		}
